@@ -43,6 +43,8 @@ public class MissionController_racing624 : MonoBehaviour {
         int idx = PlayerPrefs.GetInt("SelectedHorse");
         print("Index: " + idx);
         currentobj = player[idx];
+        // The level's vehicles wait hidden; only the selected one is shown.
+        currentobj.SetActive(true);
         print("Currentobj: " + currentobj);
         enemycount = 0;
 		totalenemy = 0;
