@@ -18,6 +18,11 @@ public static class Program
         return shown == "" ? "none" : shown;
     }
 
+    static Transform[] Opponents(MissionController_racing624 mission)
+    {
+        return mission.Enemyplayer[GlobalScripts.CurrLevelIndex].GetComponentsInChildren<Transform>().Skip(1).ToArray();
+    }
+
     public static int Main()
     {
         Scenes.Register();
@@ -47,7 +52,7 @@ public static class Program
 
         GameObject car = GameObject.FindWithTag("Player");
         Step(car.name + " reaches the checkpoint");
-        GameObject.Find("CheckPoint").SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
+        Scenes.Touch(GameObject.Find("CheckPoint"), car);
         EngineHost.Run(2.5f);
         Step("after the fade, next objective's objects shown: " + Shown(level.All[1]) + "; checkpoint shown: " + Shown(level.All[0]));
 
@@ -55,12 +60,12 @@ public static class Program
         body.velocity = new Vector3(0, 0, 20);
         GameObject nitro = GameObject.Find("Nitro");
         Step(car.name + " takes the nitro at speed " + body.velocity);
-        nitro.SendMessage("OnTriggerEnter", car.GetComponentsInChildren<Collider>().Single(c => c.gameObject.CompareTag("car")));
+        Scenes.Touch(nitro, Scenes.NitroCollider(car));
         Step("speed " + body.velocity + ", nitro shown " + nitro.activeSelf);
         EngineHost.Run(5.1f);
         Step("five seconds later nitro shown " + nitro.activeSelf);
 
-        GameObject.Find("TransformPickup").SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
+        Scenes.Touch(GameObject.Find("TransformPickup"), car);
         GameObject vehicle = GameObject.FindWithTag("Player");
         Material paint = vehicle.GetComponentsInChildren<MeshRenderer>()[0].material;
         Step(car.name + " drives into the transform pickup and becomes " + vehicle.name + " at speed " + vehicle.GetComponent<Rigidbody>().velocity
@@ -68,7 +73,7 @@ public static class Program
         EngineHost.Run(2.1f);
         Step("two seconds later render type '" + paint.GetTag("RenderType", false) + "', queue " + paint.renderQueue);
 
-        foreach (Transform opponent in mission.Enemyplayer[GlobalScripts.CurrLevelIndex].GetComponentsInChildren<Transform>().Skip(1))
+        foreach (Transform opponent in Opponents(mission))
         {
             Step("beats " + opponent.name);
             mission.Counter_enemy();
@@ -83,7 +88,7 @@ public static class Program
         EngineHost.Run(0.1f);
         mission = Scenes.Find<MissionController_racing624>("MissionController");
         Step("level " + GlobalScripts.CurrLevelIndex + " set up: " + mission.currentobj.name + " at " + mission.currentobj.transform.position
-            + ", opponents shown " + mission.Enemyplayer[GlobalScripts.CurrLevelIndex].GetComponentsInChildren<Transform>().Skip(1).Count() + ", skybox "
+            + ", opponents shown " + Opponents(mission).Length + ", skybox "
             + RenderSettings.skybox.name + ", mission: " + mission.missionstatement.text);
         return 0;
     }

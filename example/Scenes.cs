@@ -26,6 +26,16 @@ public static class Scenes
     /// <summary>The component T on the active object of that name.</summary>
     public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
+    /// <summary>A trigger contact as physics delivers it: the target is told that the collider entered it.</summary>
+    public static void Touch(GameObject target, Collider other) { target.SendMessage("OnTriggerEnter", other); }
+    public static void Touch(GameObject target, GameObject other) { Touch(target, other.GetComponent<Collider>()); }
+
+    /// <summary>The vehicle's collider tagged car, two levels below its root.</summary>
+    public static Collider NitroCollider(GameObject vehicle)
+    {
+        return vehicle.GetComponentsInChildren<Collider>().Single(c => c.gameObject.CompareTag("car"));
+    }
+
     static GameObject Make(string name, bool active = true, Transform parent = null, string tag = "Untagged")
     {
         GameObject o = new GameObject(name) { tag = tag };

@@ -149,7 +149,7 @@ public class JobTests : SceneTest
     public void FailingShowsTheFailedOrTimesUpPanel()
     {
         Play();
-        Touch(Player, GameObject.Find("Water"));
+        Scenes.Touch(Player, GameObject.Find("Water"));
         EngineHost.Run(1.9f);
         Assert.False(Dialogs.failedPanel.activeSelf);
         string log = Output(() => EngineHost.Run(0.2f));
@@ -195,8 +195,8 @@ public class JobTests : SceneTest
     {
         Play();
         GameObject checkpoint = GameObject.Find("CheckPoint");
-        Touch(checkpoint, Player);
-        Touch(checkpoint, Player);
+        Scenes.Touch(checkpoint, Player);
+        Scenes.Touch(checkpoint, Player);
         Assert.False(checkpoint.activeSelf);
         Assert.Equal(1, Objectives.Progress);
         Assert.True(CheckPoint.gameplay);
@@ -209,7 +209,7 @@ public class JobTests : SceneTest
         GameObject nitro = GameObject.Find("Nitro");
         Rigidbody body = Player.GetComponent<Rigidbody>();
         body.velocity = new Vector3(0, 0, 20);
-        nitro.SendMessage("OnTriggerEnter", NitroCollider(Player));
+        Scenes.Touch(nitro, Scenes.NitroCollider(Player));
         Assert.True(body.velocity.z > 20);
         Assert.False(nitro.activeSelf);
         EngineHost.Run(4.9f);
@@ -231,7 +231,7 @@ public class JobTests : SceneTest
         car.transform.eulerAngles = new Vector3(0, 45, 0);
         car.GetComponent<CarController_racing625>().spawnPoint = Mission.playerpos[2];
 
-        Touch(pickup, car);
+        Scenes.Touch(pickup, car);
         GameObject truck = Mission.player[1];
         Assert.False(car.activeSelf);
         Assert.Same(truck, Player);

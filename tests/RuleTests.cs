@@ -50,11 +50,12 @@ public class RuleTests : SceneTest
     [Fact]
     public void ASecondSuccessInTheLevelChangesNothing()
     {
+        int[] Progress() { return new[] { GlobalScripts.CurrLevelIndex, PlayerPrefs.GetInt("Playerselect1"), PlayerPrefs.GetInt("LevelOpen") }; }
         Play();
         Manager.OnSuccess();
-        int[] progress = { GlobalScripts.CurrLevelIndex, PlayerPrefs.GetInt("Playerselect1"), PlayerPrefs.GetInt("LevelOpen") };
+        int[] progress = Progress();
         Assert.DoesNotContain(MoPubAds._interstitialOnGpEndId, Output(Manager.OnSuccess));
-        Assert.Equal(progress, new[] { GlobalScripts.CurrLevelIndex, PlayerPrefs.GetInt("Playerselect1"), PlayerPrefs.GetInt("LevelOpen") });
+        Assert.Equal(progress, Progress());
     }
 
     [Fact]
@@ -77,8 +78,8 @@ public class RuleTests : SceneTest
     public void FailAfterACheckpointTriggerFailsNothing()
     {
         Play();
-        Touch(GameObject.Find("CheckPoint"), Player);
-        Touch(Player, GameObject.Find("Water"));
+        Scenes.Touch(GameObject.Find("CheckPoint"), Player);
+        Scenes.Touch(Player, GameObject.Find("Water"));
         EngineHost.Run(2.5f);
         Assert.False(Dialogs.failedPanel.activeSelf);
     }
@@ -87,7 +88,7 @@ public class RuleTests : SceneTest
     public void TriggerNotTaggedFailFailsNothing()
     {
         Play();
-        Touch(Player, GameObject.Find("Nitro"));
+        Scenes.Touch(Player, GameObject.Find("Nitro"));
         EngineHost.Run(2.5f);
         Assert.False(Dialogs.failedPanel.activeSelf);
     }
@@ -149,7 +150,7 @@ public class RuleTests : SceneTest
     {
         Play();
         GameObject checkpoint = GameObject.Find("CheckPoint");
-        Touch(checkpoint, GameObject.Find("Water"));
+        Scenes.Touch(checkpoint, GameObject.Find("Water"));
         checkpoint.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("Water").GetComponent<Collider>()));
         Assert.True(checkpoint.activeSelf);
         Assert.Equal(0, Objectives.Progress);
@@ -164,7 +165,7 @@ public class RuleTests : SceneTest
         Assert.False(checkpoint.activeSelf);
         Assert.Equal(1, Objectives.Progress);
         Assert.False(CheckPoint.gameplay);
-        Touch(Player, GameObject.Find("Water"));
+        Scenes.Touch(Player, GameObject.Find("Water"));
         EngineHost.Run(2.1f);
         Assert.True(Dialogs.failedPanel.activeSelf);
     }
@@ -178,7 +179,7 @@ public class RuleTests : SceneTest
         GameObject nitro = GameObject.Find("Nitro");
         Rigidbody body = Player.GetComponent<Rigidbody>();
         body.velocity = new Vector3(0, 0, 20);
-        Touch(nitro, Player);
+        Scenes.Touch(nitro, Player);
         Assert.Equal(new Vector3(0, 0, 20), body.velocity);
         Assert.True(nitro.activeSelf);
     }
@@ -188,7 +189,7 @@ public class RuleTests : SceneTest
     {
         Play();
         GameObject pickup = GameObject.Find("TransformPickup");
-        Touch(pickup, GameObject.Find("Water"));
+        Scenes.Touch(pickup, GameObject.Find("Water"));
         Assert.True(pickup.GetComponent<MeshRenderer>().enabled);
         Assert.Same(Mission.player[0], Player);
     }
@@ -199,7 +200,7 @@ public class RuleTests : SceneTest
         Play(horse: 2);
         GameObject bike = Player;
         GameObject pickup = GameObject.Find("TransformPickup");
-        Touch(pickup, bike);
+        Scenes.Touch(pickup, bike);
         Assert.True(bike.activeSelf);
         Assert.False(Mission.player[0].activeSelf || Mission.player[1].activeSelf);
         Assert.True(pickup.GetComponent<BoxCollider>().enabled);

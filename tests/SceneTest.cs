@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -45,17 +44,6 @@ public abstract class SceneTest
         Console.SetOut(output);
         try { action(); } finally { Console.SetOut(console); }
         return output.ToString();
-    }
-
-    /// <summary>A trigger contact: the target is told that the other object's collider entered it.</summary>
-    protected static void Touch(GameObject target, GameObject other)
-    {
-        target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
-    }
-
-    protected static Collider NitroCollider(GameObject vehicle)
-    {
-        return vehicle.GetComponentsInChildren<Collider>().Single(c => c.gameObject.CompareTag("car"));
     }
 
     protected static int Scene { get { return SceneManager.GetActiveScene().buildIndex; } }
