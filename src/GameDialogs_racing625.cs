@@ -102,7 +102,7 @@ public class GameDialogs_racing625 : MonoBehaviour
             // unlocked. For example, index 2 becomes 3, and a stored 3 becomes 4.
             GlobalScripts.CurrLevelIndex++;
             Debug.Log("CuurLevel: " + GlobalScripts.CurrLevelIndex);
-			if(GlobalScripts.CurrLevelIndex <=PlayerPrefs.GetInt ("Playerselect1")){
+			if(GlobalScripts.CurrLevelIndex >=PlayerPrefs.GetInt ("Playerselect1")){
 				
 				PlayerPrefs.SetInt ("Playerselect1", (GlobalScripts.CurrLevelIndex+1));
 			}
@@ -116,7 +116,7 @@ public class GameDialogs_racing625 : MonoBehaviour
             }
 
 
-            if (GlobalScripts.CurrLevelIndex <= PlayerPrefs.GetInt("Tank1"))
+            if (GlobalScripts.CurrLevelIndex >= PlayerPrefs.GetInt("Tank1"))
             {
                 
                     PlayerPrefs.SetInt("Tank1", (GlobalScripts.CurrLevelIndex + 1));

@@ -164,7 +164,7 @@ public class ObjectiveHandler_racing624 : MonoBehaviour
         }
 
         // The Kill count is reset only after the new objects are active; until then EnemyKilled
-        // uses the old count.
+        // counts no kill.
         switch (AllObjectives[currentLevel].All[Progress].type)
         {
             case ObjectiveTypes.Kill:
@@ -194,7 +194,7 @@ public class ObjectiveHandler_racing624 : MonoBehaviour
 
     public void EnemyKilled()
     {
-        if (AllObjectives[currentLevel].All[Progress].type != ObjectiveTypes.Kill)
+        if (fadeIn || AllObjectives[currentLevel].All[Progress].type != ObjectiveTypes.Kill)
             return;
 
         Enemies--;

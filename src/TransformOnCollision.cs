@@ -43,6 +43,7 @@ public class TransformOnCollision : MonoBehaviour {
 				mats = GetComponent<MeshRenderer> ().materials;
 				mats [0] = Transform_mat [Rand];
 				GetComponent<MeshRenderer> ().materials = mats;
+				currentobj = VehicalMachine [Rand];
 
 		}
 
@@ -55,9 +56,9 @@ public class TransformOnCollision : MonoBehaviour {
 
 		public void ChangeCurrentObj (GameObject g)
 		{
-				// Re-rolls until the pick differs from g.
+				// Re-rolls until the pick differs from g; a list of one keeps g.
 				currentobj = VehicalMachine [UnityEngine.Random.Range (0, VehicalMachine.Length)];
-				if (g == currentobj) {
+				if (g == currentobj && VehicalMachine.Length > 1) {
 						ChangeCurrentObj (g);
 						return;
 				}
@@ -69,8 +70,6 @@ public class TransformOnCollision : MonoBehaviour {
 		if (col.transform.root.GetComponent<VehicalInfo_racing625>() == null) {
 			return;
 		}
-		GetComponent<MeshRenderer> ().enabled = false;
-		found = true;
 		GameObject obj = col.transform.root.gameObject;
 		if (obj == currentobj) {
 			ChangeCurrentObj (obj);
@@ -79,6 +78,8 @@ public class TransformOnCollision : MonoBehaviour {
 				// Only vehicles whose type is the enum default get swapped.
 				if (type != default(Vehicals))
 						return;
+		GetComponent<MeshRenderer> ().enabled = false;
+		found = true;
 
 		obj.SetActive(false);
 

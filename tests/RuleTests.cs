@@ -62,14 +62,25 @@ public class RuleTests : SceneTest
     public void ProgressAheadOfTheWonLevelIsNotLowered()
     {
         Play(level: 3);
-        PlayerPrefs.SetInt("Playerselect1", 2);
+        PlayerPrefs.SetInt("Playerselect1", 7);
         PlayerPrefs.SetInt("UnlockedHorse", 6);
+        PlayerPrefs.SetInt("Tank1", 7);
         PlayerPrefs.SetInt("LevelOpen", Scenes.LevelScene + 1);
         Manager.OnSuccess();
-        Assert.Equal(2, PlayerPrefs.GetInt("Playerselect1"));
+        Assert.Equal(7, PlayerPrefs.GetInt("Playerselect1"));
         Assert.Equal(6, PlayerPrefs.GetInt("UnlockedHorse"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Tank1"));
+        Assert.Equal(7, PlayerPrefs.GetInt("Tank1"));
         Assert.Equal(Scenes.LevelScene + 1, PlayerPrefs.GetInt("LevelOpen"));
+    }
+
+    [Fact]
+    public void ProgressBehindTheWonLevelIsRaised()
+    {
+        Play(level: 3);
+        PlayerPrefs.SetInt("Playerselect1", 2);
+        Manager.OnSuccess();
+        Assert.Equal(5, PlayerPrefs.GetInt("Playerselect1"));
+        Assert.Equal(5, PlayerPrefs.GetInt("Tank1"));
     }
 
     // Failing
@@ -204,6 +215,18 @@ public class RuleTests : SceneTest
         Assert.True(bike.activeSelf);
         Assert.False(Mission.player[0].activeSelf || Mission.player[1].activeSelf);
         Assert.True(pickup.GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void OnlyVehicleInTheListIsReplacedByItself()
+    {
+        Play();
+        GameObject car = Player;
+        TransformOnCollision transform = GameObject.Find("TransformPickup").GetComponent<TransformOnCollision>();
+        transform.VehicalMachine = new[] { car };
+        TransformOnCollision.currentobj = car;
+        Scenes.Touch(transform.gameObject, car);
+        Assert.Same(car, Player);
     }
 
     // Next
