@@ -5,15 +5,15 @@ public class Boost_IconDetector : MonoBehaviour {
 	void Start () {
 	
 	}
-	void OnTriggerEnter(Collider col1)
+	void OnTriggerEnter(Collider col)
     {
 		
-		if (col1.gameObject.CompareTag("car"))
+		if (col.gameObject.CompareTag("car"))
 		{
-            Debug.Log("name-" + col1.gameObject.transform.parent.parent.gameObject.name);
+            Debug.Log("name-" + col.gameObject.transform.parent.parent.gameObject.name);
             // The collider must sit two levels below the object that holds
             // CarBoostManager_racing625.
-            col1.gameObject.transform.parent.parent.gameObject.GetComponent<CarBoostManager_racing625>().boost_controller();
+            col.gameObject.transform.parent.parent.gameObject.GetComponent<CarBoostManager_racing625>().boost_controller();
             this.gameObject.SetActive(false);
                 // The pickup hides itself and comes back 5 seconds later.
                 Invoke("NitroOn",5);

@@ -27,10 +27,10 @@ public class HorseSelection_racing625 : MonoBehaviour {
 		// Game dialogs freeze time at 0, so it is set back to 1 here.
 		Time.timeScale = 1;
 		//hide all
-		foreach (GameObject bike in GOList) {
+		foreach (GameObject horse in GOList) {
 
 			// All horses start hidden so that ShowID(0) leaves exactly one visible.
-			bike.gameObject.SetActive (false);
+			horse.gameObject.SetActive (false);
 		}
 
 		//Keep The Unlocked Level Count Between 1 And 7

@@ -222,14 +222,14 @@ public class ObjectiveHandler_racing624 : MonoBehaviour
     void RescueObjOnPlayer(GameObject Rescue)
     {
         
-        Transform temp = GameObject.FindWithTag("RescuePos").transform;
+        Transform anchor = GameObject.FindWithTag("RescuePos").transform;
 
 
 
         // Parent first, then reset the local transform, so the rescued object sits exactly at the
         // RescuePos anchor at unit scale.
-        Rescue.transform.parent = temp;
-        Debug.Log("Temp: " + temp.gameObject.name);
+        Rescue.transform.parent = anchor;
+        Debug.Log("Anchor: " + anchor.gameObject.name);
         Rescue.gameObject.transform.localPosition = Vector3.zero;
         Rescue.gameObject.transform.localRotation = Quaternion.identity;
         Rescue.gameObject.transform.localScale = Vector3.one;
@@ -240,12 +240,12 @@ public class ObjectiveHandler_racing624 : MonoBehaviour
         
         // Uses a separate RescuePos1 anchor, so two rescued characters can be carried at once
         // without overlapping.
-        Transform temp = GameObject.FindWithTag("RescuePos1").transform;
+        Transform anchor = GameObject.FindWithTag("RescuePos1").transform;
 
 
 
-        Rescue.transform.parent = temp;
-        Debug.Log("Temp: " + temp.gameObject.name);
+        Rescue.transform.parent = anchor;
+        Debug.Log("Anchor: " + anchor.gameObject.name);
         Rescue.gameObject.transform.localPosition = Vector3.zero;
         Rescue.gameObject.transform.localRotation = Quaternion.identity;
         Rescue.gameObject.transform.localScale = Vector3.one;

@@ -10,7 +10,7 @@ public class TransformOnCollision : MonoBehaviour {
 		public GameObject[] VehicalMachine;
 		public Material[] Transform_mat;
 		public Material mat;
-		private float duration;
+		private float startTime;
 		public float speed;
 		public Material[] mats;
 		public static GameObject currentobj;
@@ -32,7 +32,7 @@ public class TransformOnCollision : MonoBehaviour {
 
 				CurrentType = currentobj.GetComponent<VehicalInfo_racing625> ().VehicalType;
 				mat = GetComponent<Renderer> ().material;
-				duration = Time.time;
+				startTime = Time.time;
 				found = false;
 		}
 
