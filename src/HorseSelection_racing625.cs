@@ -30,7 +30,7 @@ public class HorseSelection_racing625 : MonoBehaviour {
 		foreach (GameObject horse in GOList) {
 
 			// All horses start hidden so that ShowID(0) leaves exactly one visible.
-			horse.gameObject.SetActive (false);
+			horse.SetActive (false);
 		}
 
 		//Keep The Unlocked Level Count Between 1 And 7
@@ -60,7 +60,7 @@ public class HorseSelection_racing625 : MonoBehaviour {
 	public void ButtonNexLevel(){
         print("SelectedCar: " + PlayerPrefs.GetInt("SelectedHorse"));
 
-        GOList[_currentID].gameObject.SetActive(false);
+        GOList[_currentID].SetActive(false);
         GetComponent<AudioSource>().PlayOneShot(buttonSound);
 
         PlayerPrefs.SetInt("SelectedHorse",_currentID);
@@ -106,9 +106,9 @@ public class HorseSelection_racing625 : MonoBehaviour {
 		}
 		// The old horse is hidden before the new one is shown. Picking the same ID simply shows it
 		// again.
-		GOList [_currentID].gameObject.SetActive (false);
+		GOList [_currentID].SetActive (false);
 		_currentID = ID;
-		GOList [_currentID].gameObject.SetActive (true);
+		GOList [_currentID].SetActive (true);
 
 	
 		//Save the current horse ID To Player Prefs

@@ -60,9 +60,9 @@ public class MissionController_racing624 : MonoBehaviour {
 	{
 		Enemyplayer [GlobalScripts.CurrLevelIndex].SetActive (true);
 
-        currentobj.transform.position = playerpos[GlobalScripts.CurrLevelIndex].transform.position;
+        currentobj.transform.position = playerpos[GlobalScripts.CurrLevelIndex].position;
 
-        currentobj.transform.eulerAngles = playerpos [GlobalScripts.CurrLevelIndex].transform.eulerAngles;
+        currentobj.transform.eulerAngles = playerpos [GlobalScripts.CurrLevelIndex].eulerAngles;
 
         RenderSettings.skybox = skyboxes[GlobalScripts.CurrLevelIndex];
 

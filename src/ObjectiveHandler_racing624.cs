@@ -230,9 +230,9 @@ public class ObjectiveHandler_racing624 : MonoBehaviour
         // RescuePos anchor at unit scale.
         Rescue.transform.parent = anchor;
         Debug.Log("Anchor: " + anchor.gameObject.name);
-        Rescue.gameObject.transform.localPosition = Vector3.zero;
-        Rescue.gameObject.transform.localRotation = Quaternion.identity;
-        Rescue.gameObject.transform.localScale = Vector3.one;
+        Rescue.transform.localPosition = Vector3.zero;
+        Rescue.transform.localRotation = Quaternion.identity;
+        Rescue.transform.localScale = Vector3.one;
     }
 
     void RescueCivilianOnPlayer(GameObject Rescue)
@@ -246,9 +246,9 @@ public class ObjectiveHandler_racing624 : MonoBehaviour
 
         Rescue.transform.parent = anchor;
         Debug.Log("Anchor: " + anchor.gameObject.name);
-        Rescue.gameObject.transform.localPosition = Vector3.zero;
-        Rescue.gameObject.transform.localRotation = Quaternion.identity;
-        Rescue.gameObject.transform.localScale = Vector3.one;
+        Rescue.transform.localPosition = Vector3.zero;
+        Rescue.transform.localRotation = Quaternion.identity;
+        Rescue.transform.localScale = Vector3.one;
     }
 
 
