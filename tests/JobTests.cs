@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test for each job in the order of JOBS.md, played through the example's scenes.</summary>
+/// <summary>One test for each thing the game does, played through the example's scenes.</summary>
 public class JobTests : SceneTest
 {
     [Fact]
